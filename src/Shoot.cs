@@ -9,7 +9,7 @@ public class Shoot : MonoBehaviour {
 	public Transform Myself;
 	public float waitForFire = 0.4f,waitUpate = 3f;
 	public float distance;
-	public Enemy en;
+	public AIalien en;
 // Use this for initialization
 public void Start () {
 // Uses the first PlayMaker FSM whose name matches; if none matches, no shot is fired.
@@ -21,7 +21,7 @@ fsmInterface = _FSM;
 break;
 }
 }
-en = GetComponent<Enemy> ();
+en = GetComponent<AIalien> ();
 StartCoroutine (Shooter ());
 
 	}

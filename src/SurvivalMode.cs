@@ -7,7 +7,7 @@ public class SurvivalMode : MonoBehaviour {
 	public int curAlliance = 10;
 	// Use this for initialization
 	public WaveManagerModeSV wm;
-	public WaveManager wmer;
+	public WaveManagerModeTime wmer;
 	void Start () {
 		// The ally count starts at the wave cap, so it assumes the spawner fills exactly
 		// NumEnemyMax allies.
