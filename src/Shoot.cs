@@ -34,7 +34,7 @@ StartCoroutine (Shooter ());
 		{
 			// Searched again every loop so the player is found even after being respawned.
 			Player = GameObject.FindGameObjectWithTag(GameConst.PLAYER);
-			if(Distance() < distance && en.isDea==false)
+			if(Player != null && Distance() < distance && en.isDea==false)
 			{
 			if(fsmInterface !=null)
 				{

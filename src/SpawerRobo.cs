@@ -12,12 +12,12 @@ public class SpawerRobo : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs for the life of this object, spawning one random prefab every three seconds.
+	/// Runs for the life of this object, spawning one random prefab every timeSpawn seconds.
 	/// </summary>
 	public IEnumerator Shooter(){
 		while(true){
-			Instantiate(Enemy[Random.Range(0,Enemy.Length)], TerrainFloor(this.transform.position + new Vector3(Random.Range(-radiun,radiun),this.transform.position.y,Random.Range(-radiun,radiun))),Quaternion.identity);
-			yield return new WaitForSeconds(3);
+			Instantiate(Enemy[Random.Range(0,Enemy.Length)], TerrainFloor(this.transform.position + new Vector3(Random.Range(-radiun,radiun),0,Random.Range(-radiun,radiun))),Quaternion.identity);
+			yield return new WaitForSeconds(timeSpawn);
 		}
 	}
 	public Vector3 TerrainFloor(Vector3 position)
