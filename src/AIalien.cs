@@ -50,7 +50,7 @@ public class AIalien : MonoBehaviour {
 			UpdateAttack();
 			break;
 		case FSM.Chese:
-			UpdateChese();
+			UpdateChase();
 			break;
 		case FSM.Patrol:
 			UpdatePatrol();
@@ -59,7 +59,7 @@ public class AIalien : MonoBehaviour {
 			UpdateDead();
 			break;
 		case FSM.Reload:
-			UpdateRaload();
+			UpdateReload();
 			break;
 		}
 		}
@@ -69,7 +69,7 @@ public class AIalien : MonoBehaviour {
 	/// Runs every frame while numBullet is 0, so several Reload coroutines can be waiting; each
 	/// refills to maxnumBullet.
 	/// </summary>
-	void UpdateRaload(){
+	void UpdateReload(){
 		agent.Stop(true);
 		StartCoroutine(Reload());
 
@@ -163,8 +163,8 @@ public class AIalien : MonoBehaviour {
 				// The bullet spawns after the wind-up delay, along the facing at that moment.
 				yield return new WaitForSeconds(waitForFire);
 				Vector3 direction = transform.forward;
-				GameObject bulleGO = Instantiate(bullet,shootPostion.transform.position,transform.rotation) as GameObject;
-				bulleGO.rigidbody.AddForce(direction *ForceShoot*dir);
+				GameObject bulletGO = Instantiate(bullet,shootPostion.transform.position,transform.rotation) as GameObject;
+				bulletGO.rigidbody.AddForce(direction *ForceShoot*dir);
 				yield return new WaitForSeconds(waitFor);
 			shooting = false;
 
@@ -172,7 +172,7 @@ public class AIalien : MonoBehaviour {
 		
 	}
 	
-	void UpdateChese(){
+	void UpdateChase(){
 		Myself.animation.CrossFade("Run");
 		targetPosition =target.transform.position;
 		Debug.DrawLine(transform.position,targetPosition);

@@ -52,7 +52,7 @@ public class Alliance : MonoBehaviour {
 			UpdateAttack();
 			break;
 		case FSM.Chese:
-			UpdateChese();
+			UpdateChase();
 			break;
 		case FSM.Patrol:
 			UpdatePatrol();
@@ -61,7 +61,7 @@ public class Alliance : MonoBehaviour {
 			UpdateDead();
 			break;
 		case FSM.Reload:
-			UpdateRaload();
+			UpdateReload();
 			break;
 		}
 		}
@@ -70,7 +70,7 @@ public class Alliance : MonoBehaviour {
 	/// <summary>
 	/// Unlike AIalien the agent keeps moving while reloading.
 	/// </summary>
-	void UpdateRaload(){
+	void UpdateReload(){
 		StartCoroutine(Reload());
 	}
 	
@@ -150,14 +150,14 @@ public class Alliance : MonoBehaviour {
 			Myself.animation.CrossFade("Attack_1");
 			yield return new WaitForSeconds(waitForFire);
 			Vector3 direction = transform.forward;
-			GameObject bulleGO = Instantiate(bullet,shootPostion.transform.position,transform.rotation) as GameObject;
-			bulleGO.rigidbody.AddForce(direction *ForceShoot*dir);
+			GameObject bulletGO = Instantiate(bullet,shootPostion.transform.position,transform.rotation) as GameObject;
+			bulletGO.rigidbody.AddForce(direction *ForceShoot*dir);
 			yield return new WaitForSeconds(waitFor);
 			shooting = false;
 		}
 	}
 	
-	void UpdateChese(){
+	void UpdateChase(){
 		Myself.animation.CrossFade("Run");
 		targetPosition =target.transform.position;
 		Debug.DrawLine(transform.position,targetPosition);

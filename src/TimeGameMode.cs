@@ -58,13 +58,13 @@ public class TimeGameMode : MonoBehaviour {
 				{
 					bGamePlay = wmGamePlay.spawnenable=false;
 					yield return new WaitForSeconds( 1f);
-					GameObject[] GOS = GameObject.FindGameObjectsWithTag("Team1");
-					foreach(GameObject ob in GOS)
+					GameObject[] team1 = GameObject.FindGameObjectsWithTag("Team1");
+					foreach(GameObject ob in team1)
 					{
 					ob.GetComponent<AIalien>().enabled = false;
 					}
-					GameObject[] GOSe = GameObject.FindGameObjectsWithTag("Team2");
-					foreach(GameObject ob in GOSe)
+					GameObject[] team2 = GameObject.FindGameObjectsWithTag("Team2");
+					foreach(GameObject ob in team2)
 					{
 						ob.GetComponent<AIalien>().enabled = false;
 					}
