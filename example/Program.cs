@@ -110,7 +110,7 @@ public static class Scenes {
 	public static TimeGameMode TimeMode(int seconds) {
 		var field = Field();
 		var gun = field[2].AddComponent<Gun>();
-		gun.shootPostion = field[2];
+		gun.shootPosition = field[2];
 		gun.bullet = Bullet("BulletPlayer");
 		gun.ForceShoot = 40;
 		var fire = new GameObject("FireButton");

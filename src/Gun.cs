@@ -1,16 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's gun: each Shoot fires a copy of the bullet prefab from shootPostion, pushed along
+/// The player's gun: each Shoot fires a copy of the bullet prefab from shootPosition, pushed along
 /// the gun's facing, the way the bots fire in AIalien.
 /// </summary>
 public class Gun : MonoBehaviour {
-	public GameObject shootPostion;
+	public GameObject shootPosition;
 	public GameObject bullet;
 	public float ForceShoot;
 
 	public void Shoot(){
-		GameObject bulleGO = Instantiate(bullet,shootPostion.transform.position,transform.rotation) as GameObject;
-		bulleGO.rigidbody.AddForce(transform.forward *ForceShoot);
+		GameObject bulletGO = Instantiate(bullet,shootPosition.transform.position,transform.rotation) as GameObject;
+		bulletGO.rigidbody.AddForce(transform.forward *ForceShoot);
 	}
 }
