@@ -8,13 +8,13 @@ public class SpawerRobo : MonoBehaviour {
 	public float timeSpawn = 3f;
 	// Use this for initialization
 	void Start () {
-		StartCoroutine(Shooter());
+		StartCoroutine(SpawnEnemies());
 	}
 
 	/// <summary>
 	/// Runs for the life of this object, spawning one random prefab every timeSpawn seconds.
 	/// </summary>
-	public IEnumerator Shooter(){
+	public IEnumerator SpawnEnemies(){
 		while(true){
 			Instantiate(Enemy[Random.Range(0,Enemy.Length)], TerrainFloor(this.transform.position + new Vector3(Random.Range(-radiun,radiun),0,Random.Range(-radiun,radiun))),Quaternion.identity);
 			yield return new WaitForSeconds(timeSpawn);
@@ -22,13 +22,11 @@ public class SpawerRobo : MonoBehaviour {
 	}
 	public Vector3 TerrainFloor(Vector3 position)
 	{
-		Vector3 tempPosition= position;
 		// The ray is cast down from 100 units above the point, so it starts over the ground.
 		RaycastHit hit = PositionOnTerrain(position+ Vector3.up*100);
 		// Places the enemy 1 unit above the hit. With no hit, the point keeps the start height, so
 		// y ends 101 above.
-		tempPosition = new Vector3(position.x, hit.point.y+1, position.z);
-		return tempPosition;
+		return new Vector3(position.x, hit.point.y+1, position.z);
 	}
 	
 	/// <summary>
