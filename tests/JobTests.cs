@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test a job of ../shared/jobs.md, through the game's own classes as the start joins them.</summary>
+/// <summary>One short test for each job the game does, through the game's own classes as the start joins them.</summary>
 public class JobTests : Scene {
 	[Fact]
 	public void MenuPicksMapAndModeThenLoadsTheLevel() {
